@@ -291,15 +291,15 @@ public class PlanetBuilder
 			case 5:
 				innerCorner = (degrees3.y - 45) / (90);
 				if( degrees3.x < 90 )
-					outerCorner = (45 - degrees3.z) / (90);
-				else
 					outerCorner = (degrees3.z + 45) / (90);
+				else
+					outerCorner = (45 - degrees3.z) / (90);
 				break;
 		}
 
-		// The magnitude is rounded after adding 0.5, so the radius of 3.5 that BlockRealPos gives
-		// for y=3 rounds to 4 here.
-		int y = Mathf.RoundToInt(Vector3.Magnitude(realPos) + 0.5f);
+		// The magnitude is rounded after taking off 0.5, so the radius of 3.5 that BlockRealPos gives
+		// for y=3 comes back as 3 here.
+		int y = Mathf.RoundToInt(Vector3.Magnitude(realPos) - 0.5f);
 		int len = planet.YBlockLength(y);
 		return new BlockPos(Mathf.FloorToInt(innerCorner * len), y, Mathf.FloorToInt(outerCorner * len), side);
 	}
