@@ -192,6 +192,11 @@ public class PlanetCover
 				coverLine.SetWidth(40f,40f);
 			}
 			
+			// The mesh being replaced is destroyed, as the engine does not free it.
+			if(coverMesh.sharedMesh)
+			{
+				UnityEngine.Object.Destroy(coverMesh.sharedMesh);
+			}
 			coverMesh.sharedMesh = coverPlanetMesh;
 			
 			coverLine.SetVertexCount(lineVerts.Count);
@@ -202,9 +207,14 @@ public class PlanetCover
 		}
 		else
 		{
+			UnityEngine.Object.Destroy(coverPlanetMesh);
 			// Unity object truthiness also treats destroyed components as missing.
 			if(coverMesh)
 			{
+				if(coverMesh.sharedMesh)
+				{
+					UnityEngine.Object.Destroy(coverMesh.sharedMesh);
+				}
 				coverMesh.mesh = null;
 			}
 			

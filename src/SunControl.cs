@@ -6,6 +6,6 @@ public class SunControl : MonoBehaviour {
 
 	void FixedUpdate () {
 		// Rotates by sunSpeed degrees per second around the sun's own forward axis.
-		transform.Rotate (transform.forward, sunSpeed*Time.deltaTime);
+		transform.Rotate (Vector3.forward, sunSpeed*Time.deltaTime);
 	}
 }

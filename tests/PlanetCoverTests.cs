@@ -45,11 +45,14 @@ public class PlanetCoverTests
 		int length = planet.YChunkLength(planet.coverHeight);
 		ChunkPos chunk = new ChunkPos(1, planet.coverHeight, 0, 2);
 		AssertCovers(6 * length * length);
+		Mesh first = CoverMesh();
 
 		planet.LoadChunk(chunk);
 		AssertCovers(6 * length * length);
 		Frame();
 		AssertCovers(6 * length * length - 1);
+		//The mesh it replaces is destroyed, not left behind
+		Assert.False(first);
 
 		planet.UnloadChunk(chunk);
 		Frame();
@@ -76,6 +79,7 @@ public class PlanetCoverTests
 			}
 		}
 		Frame();
+		Assert.False(first);
 		Assert.Null(CoverMesh());
 		Assert.Equal(0, CoverLine().positionCount);
 	}

@@ -12,13 +12,17 @@ public class StartTests
 	{
 		GameObject sunGO = new GameObject("Sun");
 		SunControl sun = sunGO.AddComponent<SunControl>();
+		//Placed turned, so its own forward axis is not the world's
+		sun.transform.rotation = Quaternion.AngleAxis(90f, Vector3.up);
+		Vector3 forward = sun.transform.forward;
+		Vector3 up = sun.transform.up;
 		for(int step = 0; step < 300; step++)
 		{
 			sunGO.SendMessage("FixedUpdate");
 		}
 
-		Assert.True(Vector3.Distance(Vector3.forward, sun.transform.forward) < 1e-5f);
-		Assert.Equal(300 * sun.sunSpeed * Time.deltaTime, Vector3.Angle(Vector3.up, sun.transform.up), 2);
+		Assert.True(Vector3.Distance(forward, sun.transform.forward) < 1e-5f);
+		Assert.Equal(300 * sun.sunSpeed * Time.deltaTime, Vector3.Angle(up, sun.transform.up), 2);
 	}
 
 	[Fact]

@@ -8,10 +8,17 @@ namespace UnityEngine
 	public class Object
 	{
 		public string name;
+		private bool destroyed;
 
+		//A destroyed object counts as missing, as in the engine
 		public static implicit operator bool(Object exists)
 		{
-			return !ReferenceEquals(exists, null);
+			return !ReferenceEquals(exists, null) && !exists.destroyed;
+		}
+
+		public static void Destroy(Object obj)
+		{
+			obj.destroyed = true;
 		}
 	}
 
