@@ -161,6 +161,12 @@ public class PlanetCover
 		// Mesh.Optimize reorders the data for rendering after the triangles are set.
 		coverPlanetMesh.Optimize();
 		
+		// The mesh being replaced or emptied is destroyed, as the engine does not free it.
+		if(coverMesh && coverMesh.sharedMesh)
+		{
+			UnityEngine.Object.Destroy(coverMesh.sharedMesh);
+		}
+		
 		if(coverPlanetMesh.vertexCount > 0)
 		{
 			if(coverMesh == null)
@@ -192,11 +198,6 @@ public class PlanetCover
 				coverLine.SetWidth(40f,40f);
 			}
 			
-			// The mesh being replaced is destroyed, as the engine does not free it.
-			if(coverMesh.sharedMesh)
-			{
-				UnityEngine.Object.Destroy(coverMesh.sharedMesh);
-			}
 			coverMesh.sharedMesh = coverPlanetMesh;
 			
 			coverLine.SetVertexCount(lineVerts.Count);
@@ -211,10 +212,6 @@ public class PlanetCover
 			// Unity object truthiness also treats destroyed components as missing.
 			if(coverMesh)
 			{
-				if(coverMesh.sharedMesh)
-				{
-					UnityEngine.Object.Destroy(coverMesh.sharedMesh);
-				}
 				coverMesh.mesh = null;
 			}
 			
