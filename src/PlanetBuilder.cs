@@ -127,7 +127,7 @@ public class PlanetBuilder
 
 	public static Vector3[] BlockVerts (BlockPos blockPos, Planet planet)
 	{
-		return BlockVerts(blockPos.x,blockPos.z,planet.YLayerIndex(blockPos.y),(int)blockPos.side,planet);
+		return BlockVerts(blockPos.x,blockPos.z,planet.YLayerIndex(blockPos.y),blockPos.side,planet);
 	}
 
 	public static Vector3[] BlockVerts (int blockX, int blockZ, int blockLayer, int blockSide, Planet planet)
@@ -167,7 +167,7 @@ public class PlanetBuilder
 	{
 		// The same face mapping as BlockVerts, but for a fractional position, so 0.5 lands in a
 		// block's centre.
-		Vector3 x0 = Vector3.Slerp(sideQuads[(int)side][0], sideQuads[(int)side][1], xSlerp);
+		Vector3 x0 = Vector3.Slerp(sideQuads[side][0], sideQuads[side][1], xSlerp);
 		Vector3 x1 = x0;
 		if( side == 1 || side == 3 )
 		{
@@ -393,7 +393,7 @@ public class PlanetBuilder
 				//Left
 				case 0:
 					//Over zStep to the right (In planet coords to the left)
-					if(blockPos.z + 1 < planet.YBlockLength((int)blockPos.y))
+					if(blockPos.z + 1 < planet.YBlockLength(blockPos.y))
 					{
 						//Just shift it along
 						return new BlockPos[]{new BlockPos(blockPos.x, blockPos.y, blockPos.z + 1, blockPos.side)};
