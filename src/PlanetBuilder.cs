@@ -185,11 +185,11 @@ public class PlanetBuilder
 	//realPos coordinated are relative to planet, planet won't be at orgin unless moved there
 	public static Vector3 BlockRealPos (BlockPos blockPos, Planet planet, float xOffset = 0.5f, float zOffset = 0.5f, bool normalised = false)
 	{
-		float roots = 1f/planet.LayerBlockLength(planet.YLayerIndex(blockPos.y));
+		float invQuad = 1f/planet.LayerBlockLength(planet.YLayerIndex(blockPos.y));
 		
 		// The default offsets of 0.5 give the block centre; 0 and 1 give its corners, as
 		// PlanetCover uses them.
-		Vector3 realPos = Slerp2((blockPos.x + xOffset) * roots, (blockPos.z + zOffset) * roots, blockPos.side);
+		Vector3 realPos = Slerp2((blockPos.x + xOffset) * invQuad, (blockPos.z + zOffset) * invQuad, blockPos.side);
 		if( !normalised )
 		{
 			//Less than one because 0 height is still one block off ground
