@@ -54,7 +54,7 @@ public class PlanetCover
 		Vector3[] blockChunkVerts = new Vector3[4];
 		
 		
-		Vector3[] cornerVerts = new Vector3[4];
+		Vector3[] edgeVerts = new Vector3[4];
 		Vector3   mainVert;
 		
 		int[] addedVertIndexs = new int[4];
@@ -95,7 +95,7 @@ public class PlanetCover
 						for(byte i = 0; i < 4; i++)
 						{
 							mainVert += blockChunkVerts[i];
-							cornerVerts[i] = (blockChunkVerts[i] + blockChunkVerts[(i+1)%4]).normalized;
+							edgeVerts[i] = (blockChunkVerts[i] + blockChunkVerts[(i+1)%4]).normalized;
 						}
 						// The centre and edge midpoints are normalised before SurfaceHeight so
 						// that the height is sampled along a unit direction.
@@ -106,17 +106,17 @@ public class PlanetCover
 						for(byte v = 0; v < 4; v++)
 						{
 							blockChunkVerts[v] *= planet.terrainGenerator.SurfaceHeight(blockChunkVerts[v]); 
-							cornerVerts[v] *= planet.terrainGenerator.SurfaceHeight(cornerVerts[v]); 
+							edgeVerts[v] *= planet.terrainGenerator.SurfaceHeight(edgeVerts[v]); 
 						}
 						
 						//Split into four quads
 						//Create counter clockwise order
 						Vector3[][] quads = new Vector3[][]{
 							
-							 new Vector3[]{blockChunkVerts[0], cornerVerts[0],   mainVert  , cornerVerts[3]},
-							 new Vector3[]{  cornerVerts[0], blockChunkVerts[1], cornerVerts[1],   mainVert },
-							 new Vector3[]{  mainVert ,  cornerVerts[1], blockChunkVerts[2],   cornerVerts[2] },
-							 new Vector3[]{ cornerVerts[3],    mainVert  ,   cornerVerts[2], blockChunkVerts[3]}
+							 new Vector3[]{blockChunkVerts[0], edgeVerts[0],   mainVert  , edgeVerts[3]},
+							 new Vector3[]{  edgeVerts[0], blockChunkVerts[1], edgeVerts[1],   mainVert },
+							 new Vector3[]{  mainVert ,  edgeVerts[1], blockChunkVerts[2],   edgeVerts[2] },
+							 new Vector3[]{ edgeVerts[3],    mainVert  ,   edgeVerts[2], blockChunkVerts[3]}
 						};
 						
 						for(byte q = 0; q < 4; q++)
